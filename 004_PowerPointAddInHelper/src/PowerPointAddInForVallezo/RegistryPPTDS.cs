@@ -111,6 +111,12 @@ namespace PowerPointAddInForVallezo
             set => SetValue(HelperPagePageMemoryCurrent, value);
         }
 
+        public static string AnimationPath
+        {
+            get => GetValue(HelperAppAniVKey);
+            set => SetValue(HelperAppAniVKey, value);
+        }
+
         public static string PageCallExistPLC
         {
             get => GetValue(HelperPageCallExistPLC);

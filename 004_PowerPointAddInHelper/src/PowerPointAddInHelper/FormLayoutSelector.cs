@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Engine.Core;
-using Dual.Common.Winform;
 using static Engine.Core.CoreModule;
 
 namespace PowerPointAddInHelper

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Engine.CodeGenCPU;
 using Engine.Core;
-using Engine.Core.CoreModule;
+using static Engine.Core.CoreModule;
 
 namespace PowerPointAddInHelper
 {
