@@ -61,7 +61,7 @@ namespace Engine.Core
             for (int i = 0; i < lines.Length; i++)
                 tokens.AddRange(token.Matches(lines[i]).Cast<Match>().Select(m => (m.Value, i + 1)));
             int pos = 0;
-            int lineNow() => pos < tokens.Count ? tokens[pos].line : lines.Length;
+            int lineNow() => pos < tokens.Count ? tokens[pos].line : tokens.LastOrDefault().line;
             Exception error(string what) =>
                 new Exception($"DS text line {lineNow()}: {what}, found '{(pos < tokens.Count ? tokens[pos].text : "end of text")}'");
             string peek() => pos < tokens.Count ? tokens[pos].text : null;
