@@ -81,6 +81,13 @@ public class EngineTests
     }
 
     [Fact]
+    public void ARelativePathIsResolvedAgainstTheStartFolder()
+    {
+        Assert.False(PathManager.isPathRooted("dsLib\\One.pptx"));
+        Assert.Equal(Path.Combine("/start", "dsLib", "One.pptx"), PathManager.getFullPath("dsLib\\One.pptx".ToFile(), "/start/bin/..".ToDirectory()));
+    }
+
+    [Fact]
     public void NotesTextIsTheDsTextOfAllSlides()
     {
         var path = Pptx.Create(Path.Combine(Pptx.TempFolder(), "N.pptx"),

@@ -64,7 +64,7 @@ namespace PowerPointAddInHelper
             timer.Tick += (s, e) => Step();
             Shown += (s, e) => timer.Start();
             FormClosed += (s, e) => timer.Dispose();
-            Refresh(rows);
+            ShowStates();
         }
 
         /// <summary>One scan with the pulses asked for since the last one, then the rows refreshed.</summary>
@@ -72,13 +72,13 @@ namespace PowerPointAddInHelper
         {
             cpu.Scan(pulses.ToArray());
             pulses.Clear();
-            Refresh(rows);
+            ShowStates();
         }
 
-        void Refresh(List<(ListViewItem item, Real real)> items)
+        void ShowStates()
         {
             string on(Real r, string suffix) => cpu[CpuLoader.TagName(r, suffix)] ? "ON" : "off";
-            foreach (var (item, real) in items)
+            foreach (var (item, real) in rows)
                 if (view == SimViewEnum.FromDSDevice)
                 {
                     item.SubItems[1].Text = on(real, "G");

@@ -70,7 +70,9 @@ namespace Engine.CodeGenCPU
         public static string TagName(Real real, string suffix) => $"{real.Flow.Name}_{real.Name}_{suffix}";
 
         /// <summary>Fills storages with the tags of every flow and real and returns the POUs.</summary>
-        public static PouGen[] LoadStatements(DsSystem system, Storages storages)
+        public static PouGen[] LoadStatements(DsSystem system, Storages storages) => LoadStatements(system, storages, DeviceEmulation);
+
+        public static PouGen[] LoadStatements(DsSystem system, Storages storages, bool deviceEmulation)
         {
             int memory = startMemoryBit(), inputs = 0, outputs = 0;
             Tag tag(string flow, string name, TagKindList.VariableTag kind, string address)
@@ -109,7 +111,7 @@ namespace Engine.CodeGenCPU
                     active.Add(new CommentedStatement($"{real.Name} action timer", new TimerStatement(ton, on(g))));
                     active.Add(new CommentedStatement($"{real.Name} error", new Assign(err, on(ton))));
 
-                    if (DeviceEmulation)
+                    if (deviceEmulation)
                     {
                         var dev = new TimerModule.TimerCounterBaseStruct(flow.Name, TagName(real, "DEV"), (int)TagKindList.InnerTag.DeviceTimer, DeviceTimeMs);
                         storages.Add(dev.Name, dev);
@@ -119,7 +121,7 @@ namespace Engine.CodeGenCPU
                 }
             }
             var pous = new List<PouGen> { new PouGen.ActivePou(active.ToArray()) };
-            if (DeviceEmulation)
+            if (deviceEmulation)
                 pous.Add(new PouGen.DevicePou(device.ToArray()));
             return pous.ToArray();
         }
@@ -137,16 +139,7 @@ namespace Engine.CodeGenCPU
 
         public SimCpu(DsSystem system, bool deviceEmulation)
         {
-            var old = CpuLoader.DeviceEmulation;
-            CpuLoader.DeviceEmulation = deviceEmulation;
-            try
-            {
-                statements = CpuLoader.LoadStatements(system, Storages).SelectMany(p => p.CommentedStatements).Select(c => c.Statement).ToArray();
-            }
-            finally
-            {
-                CpuLoader.DeviceEmulation = old;
-            }
+            statements = CpuLoader.LoadStatements(system, Storages, deviceEmulation).SelectMany(p => p.CommentedStatements).Select(c => c.Statement).ToArray();
             last = Storages.Values.Where(s => s.DataType == typeof(bool)).ToDictionary(s => s, s => (bool)s.Value);
         }
 

@@ -245,7 +245,6 @@ namespace PowerPointAddInHelper.MSG
                         }
                     }
                 ApplyHwSettings();
-                CpuLoader.DeviceEmulation = false;
                 ExportModuleExt.ExportXMLforXGI(sys, path, template);
                 return Done(path, ui);
             });
