@@ -205,9 +205,7 @@ namespace PowerPointAddInHelper.MSG
         public static bool Do(string pptPath, bool ui) =>
             Run(pptPath, ui, () => LoadPPT(pptPath, ui), sys =>
             {
-                ApplyHwSettings();
-                var storages = new Engine.Core.Interface.Storages();
-                CpuLoader.LoadStatements(sys, storages);
+                var storages = LoadTags(sys);
                 var points = storages.Values.Select(s => (s, m: Regex.Match(s.Address ?? "", @"^%([IQ])X\d+\.(\d+)\.(\d+)$"))).Where(p => p.m.Success);
                 var sb = new StringBuilder();
                 foreach (var slot in points.GroupBy(p => (p.m.Groups[1].Value == "I" ? "IN" : "OUT", int.Parse(p.m.Groups[2].Value))).OrderBy(g => g.Key))
@@ -277,9 +275,7 @@ namespace PowerPointAddInHelper.MSG
         public static bool Do(string pptPath, string folder, bool ui) =>
             Run(pptPath, ui, () => LoadPPT(pptPath, ui), sys =>
             {
-                ApplyHwSettings();
-                var storages = new Engine.Core.Interface.Storages();
-                CpuLoader.LoadStatements(sys, storages);
+                var storages = LoadTags(sys);
                 var doc = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, GlobalHelper.HMITempName));
                 var screens = doc.Root.Element("Screens");
                 foreach (var flow in sys.Flows)

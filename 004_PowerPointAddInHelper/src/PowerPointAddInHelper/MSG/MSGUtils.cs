@@ -113,12 +113,19 @@ namespace PowerPointAddInHelper.MSG
             return pages.Any() ? pages.Select(p => sys.Flows[int.Parse(p) - 1]).ToArray() : sys.Flows.ToArray();
         }
 
-        /// <summary>The IO table: a row per tag with its flow, name, kind, address and type.</summary>
-        public static string IOCsv(DsSystem sys)
+        /// <summary>The tags of the system, with the stored hardware settings.</summary>
+        public static Engine.Core.Interface.Storages LoadTags(DsSystem sys)
         {
             ApplyHwSettings();
             var storages = new Engine.Core.Interface.Storages();
             CpuLoader.LoadStatements(sys, storages);
+            return storages;
+        }
+
+        /// <summary>The IO table: a row per tag with its flow, name, kind, address and type.</summary>
+        public static string IOCsv(DsSystem sys)
+        {
+            var storages = LoadTags(sys);
             var sb = new StringBuilder("Flow,Name,Kind,Address,Type\r\n");
             foreach (Tag t in storages.Values)
                 sb.Append($"{t.Flow},{t.Name},{TagKindList.KindName(t.TagKind)},{t.Address},{(t is TimerModule.TimerCounterBaseStruct ? "TON" : "BOOL")}\r\n");
