@@ -64,11 +64,13 @@ public class HelperTests
     }
 
     [Fact]
-    public void DsImportToSimLoadsTheDsFile()
+    public void DsImportToSimHandsTheStoredSettingsToTheEngine()
     {
         File.WriteAllText(output("S.ds"), "[sys] FromDs = { [flow] F = { A > B; } }");
+        RegistryPPTDS.HWActionTimeOut = "4000";
         Assert.True(MSG_DSIMPORTTOSIM.Do(output("S.ds"), false));
         Assert.Equal("FromDs", RegistryPPTDS.LoadedSystems);
+        Assert.Equal(4000, Engine.CodeGenCPU.CpuLoader.ActionTimeOut);
     }
 
     [Fact]

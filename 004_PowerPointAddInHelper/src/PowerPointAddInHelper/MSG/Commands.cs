@@ -97,7 +97,6 @@ namespace PowerPointAddInHelper.MSG
             Run(pptPath, ui, () => LoadPPT(pptPath, ui), sys =>
             {
                 var flows = SelectedFlows(sys);
-                ApplyHwSettings();
                 if (ui)
                 {
                     using (GlobalHelper.DocView = new FormDocViewSim(sys, flows, view))
@@ -242,7 +241,6 @@ namespace PowerPointAddInHelper.MSG
                             path = Path.Combine(Path.GetDirectoryName(template), $"{Path.GetFileNameWithoutExtension(template)}_{sys.Name}.xml");
                         }
                     }
-                ApplyHwSettings();
                 ExportModuleExt.ExportXMLforXGI(sys, path, template);
                 return Done(path, ui);
             });
@@ -255,7 +253,6 @@ namespace PowerPointAddInHelper.MSG
             Run(pptPath, ui, () => LoadPPT(pptPath, ui), sys =>
             {
                 var path = OutputPath(pptPath, folder, sys, "_Emulation.xml");
-                ApplyHwSettings();
                 CpuLoader.DeviceEmulation = true;
                 try
                 {

@@ -20,7 +20,7 @@ namespace PowerPointAddInHelper.MSG
 
         public static int ActionTimeOut => int.TryParse(RegistryPPTDS.HWActionTimeOut, out var t) ? t : 15000;
 
-        /// <summary>Hands the stored hardware settings to CpuLoader; call before loading statements.</summary>
+        /// <summary>Hands the stored hardware settings to CpuLoader; Run does it before every command.</summary>
         public static void ApplyHwSettings()
         {
             CpuLoader.ActionTimeOut = ActionTimeOut;
@@ -51,14 +51,16 @@ namespace PowerPointAddInHelper.MSG
         public static DsSystem LoadDS(string path) => DsText.ParseDsText(File.ReadAllText(path));
 
         /// <summary>
-        /// Runs a command: job gets the loaded system and returns the main output file, or null when
-        /// the user cancelled. Success sets PageCallPath, ActivePath and LoadedSystems; a failure is
-        /// shown (ui) or logged, sets PageCallPath to HelperFail, and returns false.
+        /// Runs a command with the stored hardware settings: job gets the loaded system and returns
+        /// the main output file, or null when the user cancelled. Success sets PageCallPath, ActivePath
+        /// and LoadedSystems; a failure is shown (ui) or logged, sets PageCallPath to HelperFail, and
+        /// returns false.
         /// </summary>
         public static bool Run(string input, bool ui, Func<DsSystem> load, Func<DsSystem, string> job)
         {
             try
             {
+                ApplyHwSettings();
                 var sys = load();
                 var output = job(sys);
                 if (output == null)
@@ -113,10 +115,9 @@ namespace PowerPointAddInHelper.MSG
             return pages.Any() ? pages.Select(p => sys.Flows[int.Parse(p) - 1]).ToArray() : sys.Flows.ToArray();
         }
 
-        /// <summary>The tags of the system, with the stored hardware settings.</summary>
+        /// <summary>The tags of the system.</summary>
         public static Engine.Core.Interface.Storages LoadTags(DsSystem sys)
         {
-            ApplyHwSettings();
             var storages = new Engine.Core.Interface.Storages();
             CpuLoader.LoadStatements(sys, storages);
             return storages;
@@ -147,7 +148,6 @@ namespace PowerPointAddInHelper.MSG
         /// </summary>
         public static List<(long timeMs, string tag, bool value)> RunFrom(DsSystem sys, Real real)
         {
-            ApplyHwSettings();
             var cpu = new SimCpu(sys, true);
             var reached = new List<Real> { real };
             for (int i = 0; i < reached.Count; i++)
