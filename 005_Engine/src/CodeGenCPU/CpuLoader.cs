@@ -17,12 +17,14 @@ namespace Engine.CodeGenCPU
     {
         /// <summary>The settings the engine cannot read itself; the helper sets them before loading.</summary>
         public static int ActionTimeOut = 15000;
-        /// <summary>IO slots as slot:IN or slot:OUT joined by '¤'.</summary>
-        public static string IOSlotInfos = "0:IN¤1:OUT";
+        /// <summary>IO slots as slot:IN or slot:OUT joined by '¤'; the default when empty.</summary>
+        public const string DefaultIOSlotInfos = "0:IN¤1:OUT";
+        public static string IOSlotInfos = DefaultIOSlotInfos;
         public static DsDataType.DataType HwBlockSizeIn = DsDataType.DataType.DuUINT64;
         public static DsDataType.DataType HwBlockSizeOut = DsDataType.DataType.DuUINT64;
-        /// <summary>The memory word where START, RESET, F and ERR bits begin.</summary>
-        public static string HMIStartMemoryInfo = "%MW100";
+        /// <summary>The memory word where START, RESET, F and ERR bits begin; the default when empty.</summary>
+        public const string DefaultHMIStartMemoryInfo = "%MW100";
+        public static string HMIStartMemoryInfo = DefaultHMIStartMemoryInfo;
         /// <summary>Adds the DevicePou, whose timers answer each action with its end sensor.</summary>
         public static bool DeviceEmulation = false;
         public const int DeviceTimeMs = 1000;
@@ -40,26 +42,21 @@ namespace Engine.CodeGenCPU
             public sealed class ExternalPou : PouGen { public ExternalPou(CommentedStatement[] s) : base(s) { } }
         }
 
-        static List<int> slotsOf(string kind)
-        {
-            var infos = string.IsNullOrEmpty(IOSlotInfos) ? "0:IN¤1:OUT" : IOSlotInfos;
-            return infos.Split('¤').Select(s => s.Split(':')).Where(s => s[1].Trim() == kind).Select(s => int.Parse(s[0])).ToList();
-        }
-
         /// <summary>The address of IO point n: slots of the kind filled in order, size bits a slot.</summary>
         static string ioAddress(string prefix, string kind, DsDataType.DataType size, int n)
         {
-            var slots = slotsOf(kind);
+            var infos = string.IsNullOrEmpty(IOSlotInfos) ? DefaultIOSlotInfos : IOSlotInfos;
+            var slots = infos.Split('¤').Select(s => s.Split(':')).Where(s => s[1].Trim() == kind).Select(s => int.Parse(s[0])).ToList();
             int points = (int)size;
             if (n / points >= slots.Count)
-                throw new Exception($"Not enough {kind} slots in '{IOSlotInfos}' for {n + 1} points of {points}");
+                throw new Exception($"Not enough {kind} slots in '{infos}' for {n + 1} points of {points}");
             return $"{prefix}0.{slots[n / points]}.{n % points}";
         }
 
         /// <summary>The first memory bit of HMIStartMemoryInfo, such as %MW100 → 1600.</summary>
         static int startMemoryBit()
         {
-            var info = string.IsNullOrEmpty(HMIStartMemoryInfo) ? "%MW100" : HMIStartMemoryInfo;
+            var info = string.IsNullOrEmpty(HMIStartMemoryInfo) ? DefaultHMIStartMemoryInfo : HMIStartMemoryInfo;
             var m = Regex.Match(info, @"^%M([XBWDL])(\d+)$");
             if (!m.Success)
                 throw new Exception($"Bad HMI start memory '{info}'");

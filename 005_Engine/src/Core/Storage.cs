@@ -49,7 +49,7 @@ namespace Engine.Core
 
     public static class TimerModule
     {
-        /// <summary>An on-delay timer: Q comes on when IN has been on for the preset time.</summary>
+        /// <summary>An on-delay timer: Q (its Value) comes on when IN has been on for the preset time.</summary>
         public class TimerCounterBaseStruct : Tag
         {
             public TimerCounterBaseStruct(string flow, string name, int kind, int presetMs) : base(flow, name, kind, "")
@@ -60,7 +60,6 @@ namespace Engine.Core
             public int PresetMs { get; }
             public int ElapsedMs { get; private set; }
             public bool IN { get; private set; }
-            public bool Q => (bool)Value;
 
             /// <summary>Runs the timer for one scan of scanMs.</summary>
             public void Run(bool input, int scanMs)
