@@ -71,12 +71,15 @@ public class EngineTests
     }
 
     [Fact]
-    public void SaveLibraryConfigListsEveryPptxUnderTheFolder()
+    public void SaveLibraryConfigListsEveryPptxUnderTheFolderAndKeepsTheOldOneOnAFailure()
     {
         var lib = Path.Combine(Pptx.TempFolder(), "dsLib");
         Pptx.Model(lib, "One");
         Pptx.Model(Path.Combine(lib, "sub"), "Two");
         LibraryPPTLoaderExt.saveLibraryConfig(lib);
+        Assert.Equal(new[] { "One=One.pptx", "Two=sub/Two.pptx" }, File.ReadAllLines(Path.Combine(lib, "Library.config")));
+        Pptx.Create(Path.Combine(lib, "Bad.pptx"), new Pptx.Slide { Reals = new[] { "A", "A" } });
+        Assert.ThrowsAny<Exception>(() => LibraryPPTLoaderExt.saveLibraryConfig(lib));
         Assert.Equal(new[] { "One=One.pptx", "Two=sub/Two.pptx" }, File.ReadAllLines(Path.Combine(lib, "Library.config")));
     }
 

@@ -104,7 +104,7 @@ namespace Engine.Import.Office
             var root = Path.GetFullPath(path);
             Directory.CreateDirectory(root);
             var lines = Directory.GetFiles(root, "*.pptx", SearchOption.AllDirectories).OrderBy(f => f)
-                .Select(f => $"{ImportPPT.FromPPT(f).Name}={f.Substring(root.Length).TrimStart(Path.DirectorySeparatorChar).Replace('\\', '/')}");
+                .Select(f => $"{ImportPPT.FromPPT(f).Name}={f.Substring(root.Length).TrimStart(Path.DirectorySeparatorChar).Replace('\\', '/')}").ToArray();
             File.WriteAllLines(Path.Combine(root, "Library.config"), lines);
         }
     }
