@@ -18,6 +18,7 @@ public static class PowerPointAddIn
         RegistryPPTDS.SelectedFilePath = Path.GetFullPath(args[0]);
         RegistryPPTDS.SelectedPages = args.Length > 3 ? args[3] : "";
         RegistryPPTDS.ErrorMsg = "";
+        RegistryPPTDS.PageCallPath = "";
         var helper = Process.Start(new ProcessStartInfo
         {
             FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PowerPointAddInHelper.exe"),
