@@ -94,6 +94,7 @@ public class HelperTests
     [Fact]
     public void TimeChartRecordsTheRunFromTheFirstReal()
     {
+        RegistryPPTDS.HWActionTimeOut = "2000";
         Assert.True(MSG_TIMECHART.Do(ppt, false));
         var rows = File.ReadAllLines(output("HelloDS_TimeChart.csv"));
         Assert.Equal("TimeMs,Tag,Value", rows[0]);

@@ -144,7 +144,7 @@ namespace PowerPointAddInHelper.MSG
 
         /// <summary>
         /// Runs the CPU with device emulation from real (its ST on for one scan) until every real it
-        /// leads to has finished or the action timeout has passed; returns the recorded changes.
+        /// leads to has finished or the action timeout of each of them has passed; returns the recorded changes.
         /// </summary>
         public static List<(long timeMs, string tag, bool value)> RunFrom(DsSystem sys, Real real)
         {
@@ -153,7 +153,7 @@ namespace PowerPointAddInHelper.MSG
             for (int i = 0; i < reached.Count; i++)
                 reached.AddRange(real.Flow.Graph.Edges.Where(e => e.Source == reached[i] && !reached.Contains(e.Target)).Select(e => e.Target));
             cpu.Scan(cpu.Storages[CpuLoader.TagName(real, "ST")]);
-            while (!reached.All(r => cpu[CpuLoader.TagName(r, "F")]) && cpu.TimeMs < CpuLoader.ActionTimeOut)
+            while (!reached.All(r => cpu[CpuLoader.TagName(r, "F")]) && cpu.TimeMs < (long)CpuLoader.ActionTimeOut * reached.Count)
                 cpu.Scan();
             return cpu.Changes;
         }
