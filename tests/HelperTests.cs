@@ -174,8 +174,10 @@ public class HelperTests
     [Fact]
     public void GenLsHmiMakesAScreenAFlow()
     {
-        Assert.True(MSG_GENLSHMI.Do(ppt, "", false));
-        var line = XDocument.Load(output("HelloDS_HMI.xpd")).Descendants("Screen").First();
+        Assert.True(MSG_GENLSHMI.Do(Pptx.Model(dir, "Cell"), "", false));
+        var doc = XDocument.Load(output("Cell_HMI.xpd"));
+        Assert.Equal("Cell", (string)doc.Root.Attribute("Name"));
+        var line = doc.Descendants("Screen").First();
         Assert.Equal("Line", (string)line.Attribute("Name"));
         Assert.Equal(new[] { "START=%MX1600", "RESET=%MX1601", "A=%QX0.1.0", "B=%QX0.1.1", "C=%QX0.1.2", "D=%QX0.1.3" },
             line.Elements().Select(e => $"{e.Attribute("Name").Value}={e.Attribute("Address").Value}"));

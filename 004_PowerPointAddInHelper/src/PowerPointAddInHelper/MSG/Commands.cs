@@ -274,6 +274,7 @@ namespace PowerPointAddInHelper.MSG
             {
                 var storages = LoadTags(sys);
                 var doc = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, GlobalHelper.HMITempName));
+                doc.Root.SetAttributeValue("Name", sys.Name);
                 var screens = doc.Root.Element("Screens");
                 foreach (var flow in sys.Flows)
                     screens.Add(new XElement("Screen", new XAttribute("Name", flow.Name),
