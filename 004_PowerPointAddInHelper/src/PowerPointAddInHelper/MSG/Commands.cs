@@ -56,38 +56,39 @@ namespace PowerPointAddInHelper.MSG
     {
         public static bool Do(string pptPath, bool ui) =>
             Run(pptPath, ui, () => DsText.ParseDsText(ImportPPT.NotesText(pptPath)), sys =>
-            {
-                var text = sys.ToDsText();
-                var path = OutputPath(pptPath, "", sys, "_Note.ds");
-                File.WriteAllText(path, text);
-                if (ui)
-                    ShowText(text);
-                return path;
-            });
+                Written(OutputPath(pptPath, "", sys, "_Note.ds"), sys.ToDsText(), ui));
     }
 
     public static class MSG_DSIMPORTTOSIM
     {
-        public static bool Do(string dsPath, bool ui) =>
-            Run(dsPath, ui, () => LoadDS(dsPath), sys =>
+        /// <summary>With ui and no path, the path FormSelectDSFile picks; its Cancel stops the command.</summary>
+        public static bool Do(string dsPath, bool ui)
+        {
+            dsPath = SelectDS(dsPath, ui);
+            return dsPath != null && Run(dsPath, ui, () => LoadDS(dsPath), sys =>
             {
                 if (ui)
                     using (GlobalHelper.DocView = new FormDocViewSim(sys, sys.Flows, SimViewEnum.FromDS))
                         GlobalHelper.DocView.ShowDialog();
                 return dsPath;
             });
+        }
     }
 
     public static class MSG_DSIMPORTTOSIMDEVICE
     {
-        public static bool Do(string dsPath, bool ui = true) =>
-            Run(dsPath, ui, () => LoadDS(dsPath), sys =>
+        /// <summary>With ui and no path, the path FormSelectDSFile picks; its Cancel stops the command.</summary>
+        public static bool Do(string dsPath, bool ui = true)
+        {
+            dsPath = SelectDS(dsPath, ui);
+            return dsPath != null && Run(dsPath, ui, () => LoadDS(dsPath), sys =>
             {
                 if (ui)
                     using (GlobalHelper.DocView = new FormDocViewSim(sys, sys.Flows, SimViewEnum.FromDSDevice))
                         GlobalHelper.DocView.ShowDialog();
                 return dsPath;
             });
+        }
     }
 
     public static class MSG_SIMULATION
@@ -126,11 +127,7 @@ namespace PowerPointAddInHelper.MSG
                 var csv = new StringBuilder("TimeMs,Tag,Value\r\n");
                 foreach (var c in RunFrom(sys, selected.Value.real))
                     csv.Append($"{c.timeMs},{c.tag},{(c.value ? 1 : 0)}\r\n");
-                var path = OutputPath(pptPath, "", sys, "_TimeChart.csv");
-                File.WriteAllText(path, csv.ToString());
-                if (ui)
-                    ShowText(csv.ToString());
-                return path;
+                return Written(OutputPath(pptPath, "", sys, "_TimeChart.csv"), csv.ToString(), ui);
             });
     }
 
@@ -213,11 +210,7 @@ namespace PowerPointAddInHelper.MSG
                     foreach (var p in slot.OrderBy(p => int.Parse(p.m.Groups[3].Value)))
                         sb.Append($"{p.s.Address}\t{p.s.Name}\r\n");
                 }
-                var path = OutputPath(pptPath, "", sys, "_IOList.txt");
-                File.WriteAllText(path, sb.ToString());
-                if (ui)
-                    ShowText(sb.ToString());
-                return path;
+                return Written(OutputPath(pptPath, "", sys, "_IOList.txt"), sb.ToString(), ui);
             });
     }
 

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Engine.CodeGenCPU;
 using Engine.Core;
 using Engine.Import.Office;
+using Microsoft.Win32;
 using PowerPointAddInForVallezo;
 using static Engine.Core.CoreModule;
 
@@ -46,6 +47,16 @@ namespace PowerPointAddInHelper.MSG
             {
                 waiter?.CloseWaiter();
             }
+        }
+
+        /// <summary>The .ds file to import: path, or with ui and an empty path the one FormSelectDSFile picks (null when cancelled).</summary>
+        public static string SelectDS(string path, bool ui)
+        {
+            if (!ui || !string.IsNullOrEmpty(path))
+                return path;
+            using (var rk = Registry.CurrentUser.OpenSubKey(@"Software\Vallezo\DSModeler"))
+            using (var form = new FormSelectDSFile(rk?.GetValue("LastFilesDS")?.ToString() ?? ""))
+                return form.ShowDialog() == DialogResult.OK ? form.PathDS : null;
         }
 
         public static DsSystem LoadDS(string path) => DsText.ParseDsText(File.ReadAllText(path));
