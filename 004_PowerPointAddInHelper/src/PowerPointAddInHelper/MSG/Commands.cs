@@ -104,12 +104,9 @@ namespace PowerPointAddInHelper.MSG
                         GlobalHelper.DocView.ShowDialog();
                     return pptPath;
                 }
-                var cpu = new SimCpu(sys, true);
-                var finishes = flows.SelectMany(f => f.Graph.Vertices).Select(r => CpuLoader.TagName(r, "F")).ToArray();
-                cpu.Scan(flows.Select(f => cpu.Storages[CpuLoader.TagName(f, "START")]).ToArray());
-                while (!finishes.All(f => cpu[f]) && cpu.TimeMs < (long)CpuLoader.ActionTimeOut * finishes.Length)
-                    cpu.Scan();
-                var left = finishes.Where(f => !cpu[f]).ToArray();
+                var reals = flows.SelectMany(f => f.Graph.Vertices).ToArray();
+                var cpu = RunUntilFinished(sys, reals, flows.Select(f => CpuLoader.TagName(f, "START")));
+                var left = reals.Select(r => CpuLoader.TagName(r, "F")).Where(f => !cpu[f]).ToArray();
                 if (left.Any())
                     throw new Exception("Not finished: " + string.Join(", ", left));
                 return pptPath;

@@ -154,19 +154,25 @@ namespace PowerPointAddInHelper.MSG
         }
 
         /// <summary>
-        /// Runs the CPU with device emulation from real (its ST on for one scan) until every real it
-        /// leads to has finished or the action timeout of each of them has passed; returns the recorded changes.
+        /// Runs the CPU with device emulation, the tags named by pulses on for the first scan, until
+        /// every one of reals has finished or the action timeout of each of them has passed.
         /// </summary>
-        public static List<(long timeMs, string tag, bool value)> RunFrom(DsSystem sys, Real real)
+        public static SimCpu RunUntilFinished(DsSystem sys, Real[] reals, IEnumerable<string> pulses)
         {
             var cpu = new SimCpu(sys, true);
+            cpu.Scan(pulses.Select(p => cpu.Storages[p]).ToArray());
+            while (!reals.All(r => cpu[CpuLoader.TagName(r, "F")]) && cpu.TimeMs < (long)CpuLoader.ActionTimeOut * reals.Length)
+                cpu.Scan();
+            return cpu;
+        }
+
+        /// <summary>The recorded changes of a run from real (its ST on for one scan) until every real it leads to has finished or timed out.</summary>
+        public static List<(long timeMs, string tag, bool value)> RunFrom(DsSystem sys, Real real)
+        {
             var reached = new List<Real> { real };
             for (int i = 0; i < reached.Count; i++)
                 reached.AddRange(real.Flow.Graph.Edges.Where(e => e.Source == reached[i] && !reached.Contains(e.Target)).Select(e => e.Target));
-            cpu.Scan(cpu.Storages[CpuLoader.TagName(real, "ST")]);
-            while (!reached.All(r => cpu[CpuLoader.TagName(r, "F")]) && cpu.TimeMs < (long)CpuLoader.ActionTimeOut * reached.Count)
-                cpu.Scan();
-            return cpu.Changes;
+            return RunUntilFinished(sys, reached.ToArray(), new[] { CpuLoader.TagName(real, "ST") }).Changes;
         }
     }
 }
