@@ -61,14 +61,16 @@ namespace PowerPointAddInHelper.MSG
 
     public static class MSG_DSIMPORTTOSIM
     {
+        public static bool Do(string dsPath, bool ui) => Do(dsPath, ui, SimViewEnum.FromDS);
+
         /// <summary>With ui and no path, the path FormSelectDSFile picks; its Cancel stops the command.</summary>
-        public static bool Do(string dsPath, bool ui)
+        internal static bool Do(string dsPath, bool ui, SimViewEnum view)
         {
             dsPath = SelectDS(dsPath, ui);
             return dsPath != null && Run(dsPath, ui, () => LoadDS(dsPath), sys =>
             {
                 if (ui)
-                    using (GlobalHelper.DocView = new FormDocViewSim(sys, sys.Flows, SimViewEnum.FromDS))
+                    using (GlobalHelper.DocView = new FormDocViewSim(sys, sys.Flows, view))
                         GlobalHelper.DocView.ShowDialog();
                 return dsPath;
             });
@@ -77,18 +79,7 @@ namespace PowerPointAddInHelper.MSG
 
     public static class MSG_DSIMPORTTOSIMDEVICE
     {
-        /// <summary>With ui and no path, the path FormSelectDSFile picks; its Cancel stops the command.</summary>
-        public static bool Do(string dsPath, bool ui = true)
-        {
-            dsPath = SelectDS(dsPath, ui);
-            return dsPath != null && Run(dsPath, ui, () => LoadDS(dsPath), sys =>
-            {
-                if (ui)
-                    using (GlobalHelper.DocView = new FormDocViewSim(sys, sys.Flows, SimViewEnum.FromDSDevice))
-                        GlobalHelper.DocView.ShowDialog();
-                return dsPath;
-            });
-        }
+        public static bool Do(string dsPath, bool ui = true) => MSG_DSIMPORTTOSIM.Do(dsPath, ui, SimViewEnum.FromDSDevice);
     }
 
     public static class MSG_SIMULATION
