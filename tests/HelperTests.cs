@@ -113,6 +113,25 @@ public class HelperTests
     }
 
     [Fact]
+    public void FormSelectRealReadsTheSpeedInAnyCultureAndHoldsNoRealOfAnotherFlow()
+    {
+        var sys = MSGUtils.LoadPPT(Pptx.Create(output("E.pptx"), new Pptx.Slide { Reals = new[] { "A" } }, new Pptx.Slide()), false);
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            using (var form = new FormSelectReal(sys, sys.Flows[0], true))
+            {
+                Assert.Equal(0.5f, form.SelectedSpeed);
+                Assert.Equal("A", form.SelectedReal.Name);
+                ((System.Windows.Forms.ComboBox)form.Controls.Find("comboBox_Flow", true)[0]).SelectedItem = sys.Flows[1];
+                Assert.Null(form.SelectedReal);
+            }
+        }
+        finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+    }
+
+    [Fact]
     public void LayoutListsEveryFlowAsImage()
     {
         Assert.True(MSG_LAYOUT.Do(ppt, false));

@@ -63,6 +63,8 @@ namespace PowerPointAddInHelper
                 comboBox_Real.Items.AddRange(reals);
                 if(reals != null && reals.Any())
                     comboBox_Real.SelectedIndex = 0;
+                else
+                    SelectedReal = null;
             };
             comboBox_Real.Items.Clear();
             comboBox_Real.Items.AddRange(_reals);
@@ -81,7 +83,7 @@ namespace PowerPointAddInHelper
 
         private void comboBox_Speed_SelectedIndexChanged(object sender, EventArgs e)
         {
-            SelectedSpeed = Convert.ToSingle(comboBox_Speed.SelectedItem.ToString());
+            SelectedSpeed = Convert.ToSingle(comboBox_Speed.SelectedItem.ToString(), System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
