@@ -34,9 +34,11 @@ namespace PowerPointAddInHelper
             Graphics g = this.CreateGraphics();
             try
             {
-                // DpiX / 96 gives the scale, e.g. 144 DPI gives 1.5 and 120 DPI gives 1.25. Only
-                // the form itself is rescaled here, not each child control.
-                float dpiScaleFactor = g.DpiX / 96.0f; // 96 DPI is the default DPI
+                // DpiX over the DPI the layout is for gives the scale, e.g. 144 DPI on a 96 DPI
+                // layout gives 1.5. AutoScaleMode.Dpi sets AutoScaleDimensions to the display's DPI
+                // once it has scaled the form, so the scale is then 1. Only the form itself is
+                // rescaled here, not each child control.
+                float dpiScaleFactor = g.DpiX / AutoScaleDimensions.Width;
                 ScaleControl(this, dpiScaleFactor);
             }
             finally
