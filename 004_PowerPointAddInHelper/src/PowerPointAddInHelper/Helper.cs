@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace PowerPointAddInHelper
@@ -12,12 +13,12 @@ namespace PowerPointAddInHelper
         private static extern int SendMessage(IntPtr hWnd, int Msg, IntPtr wParam, IntPtr lParam);
 
         /// <summary>
-        /// Only the first process with this name is checked. Without a main window nothing is
+        /// Only the first other process with this name is checked. Without a main window nothing is
         /// closed, and each outcome is only written to the console.
         /// </summary>
         public static void CloseHelper()
         {
-            var processes = Process.GetProcessesByName("PowerPointAddInHelper");
+            var processes = Process.GetProcessesByName("PowerPointAddInHelper").Where(p => p.Id != Process.GetCurrentProcess().Id).ToArray();
             if (processes.Length > 0)
             {
                 var hWnd = processes[0].MainWindowHandle;
