@@ -37,9 +37,10 @@ public class CustomInstaller : Installer
         ProcessStartInfo psi = new ProcessStartInfo
         {
             FileName = batchFilePath,
-            Verb = "runas", // Run as administrator
+            Verb = "runas", // Run as administrator; the verb needs the shell, which also ignores CreateNoWindow
             CreateNoWindow = true,
-            UseShellExecute = false,
+            WindowStyle = ProcessWindowStyle.Hidden,
+            UseShellExecute = true,
         };
 
         Process process = null;
@@ -57,6 +58,7 @@ public class CustomInstaller : Installer
         {
             // 30 seconds timeout
             process.Kill(); // Terminate the process if it times out
+            process.Dispose();
             Console.WriteLine("Uninstallation process timed out and was terminated.");
             // A timeout returns here, skipping both the add-in setup and the dsLib extraction
             // below.
@@ -82,19 +84,20 @@ public class CustomInstaller : Installer
             ProcessStartInfo psiSetup = new ProcessStartInfo
             {
                 FileName = setupPath,
-                Verb = "runas", // Run as administrator
+                Verb = "runas", // Run as administrator; the verb needs the shell
                 CreateNoWindow = true,
-                UseShellExecute = false,
+                UseShellExecute = true,
             };
-            var processSetup = Process.Start(psiSetup);
-            // Waits with no time limit, so Commit blocks until setup.exe exits.
-            processSetup.WaitForExit();
+            using (var processSetup = Process.Start(psiSetup))
+                // Waits with no time limit, so Commit blocks until setup.exe exits.
+                processSetup.WaitForExit();
             Console.WriteLine("Custom Commit Started");
         }
         else
         {
             Console.WriteLine("Uninstallation of VSTO failed. Skipping setup.");
         }
+        process?.Dispose();
         // Runs whether or not the add-in setup ran, unless the timeout returned early.
         string zipPath = Path.Combine(targetDirectory, "dsLib.zip");
         string folderPath = Path.Combine(targetDirectory, "dsLib");
